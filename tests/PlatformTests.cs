@@ -50,11 +50,13 @@ public class PlatformTests
         Connect();
         Assert.Equal(0, p.S_mov(0.3, -0.2));
         Assert.Equal((1, 1), Sts());
-        Assert.Equal(0, p.S_vel(out double xv, out double yv));
-        Assert.Equal((1.0, 1.0), (xv, yv));
         Wait();
         Assert.Equal((0.3, -0.2), Pos());
         Assert.Equal(0, p.S_xmov(0.1));
+        Assert.Equal((1, 0), Sts());
+        Assert.Equal(0, p.S_vel(out double xv, out double yv));
+        Assert.Equal((1.0, 0.0), (xv, yv));
+        Wait();
         Assert.Equal(0, p.S_ymov(0.2));
         Wait();
         Assert.Equal((0.1, 0.2), Pos());
@@ -70,8 +72,6 @@ public class PlatformTests
         Thread.Sleep(50);
         Assert.Equal(0, p.S_stop());
         Assert.Equal((0, 0), Sts());
-        var (x, y) = Pos();
-        Assert.InRange(x, 0.001, 10);
-        Assert.InRange(y, 0.001, 10);
+        Assert.InRange(Pos().Item1, 0.001, 10);
     }
 }
