@@ -27,16 +27,16 @@ namespace platformdll
             rc += MT_API.MT_Set_Encoder_Pos(1, 0);
             return rc;
         }
-        public int S_set(Double acc,Double dec,Double vmax, Double Value)
+        public int S_set(Double acc,Double dec,Double vmax, Double factor)
         {
             int rc = 0;
             rc += MT_API.MT_Set_Axis_Mode_Position_Close(0);
-            rc += MT_API.MT_Set_Axis_Position_Close_Dec_Factor(0, (float)Value);
+            rc += MT_API.MT_Set_Axis_Position_Close_Dec_Factor(0, (float)factor);
             rc += MT_API.MT_Set_Axis_Position_Acc(0, Convert.ToInt32(acc * 10000));
             rc += MT_API.MT_Set_Axis_Position_Dec(0, Convert.ToInt32(dec * 10000));
             rc += MT_API.MT_Set_Axis_Position_V_Max(0, Convert.ToInt32(vmax * 10000));
             rc += MT_API.MT_Set_Axis_Mode_Position_Close(1);
-            rc += MT_API.MT_Set_Axis_Position_Close_Dec_Factor(1, (float)Value);
+            rc += MT_API.MT_Set_Axis_Position_Close_Dec_Factor(1, (float)factor);
             rc += MT_API.MT_Set_Axis_Position_Acc(1, Convert.ToInt32(acc * 10000));
             rc += MT_API.MT_Set_Axis_Position_Dec(1, Convert.ToInt32(dec * 10000));
             rc += MT_API.MT_Set_Axis_Position_V_Max(1, Convert.ToInt32(vmax * 10000));
