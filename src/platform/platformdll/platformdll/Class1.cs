@@ -44,21 +44,18 @@ namespace platformdll
         }
         public int S_xmov(Double x)
         {
-            int rc = 1;
-                rc = MT_API.MT_Set_Axis_Position_P_Target_Abs(0, Convert.ToInt32(x * 10000));
+            int rc = MT_API.MT_Set_Axis_Position_P_Target_Abs(0, Convert.ToInt32(x * 10000));
             return rc;
         }
         public int S_ymov(Double y)
         {
-            int rc = 1;
-            rc = MT_API.MT_Set_Axis_Position_P_Target_Abs(1, Convert.ToInt32(y * 10000));
+            int rc = MT_API.MT_Set_Axis_Position_P_Target_Abs(1, Convert.ToInt32(y * 10000));
             return rc;
         }
         public int S_mov(Double x, Double y)
         {
-            int rc = 1;
-                rc = MT_API.MT_Set_Axis_Position_P_Target_Abs(0, Convert.ToInt32(x * 10000));
-                rc += MT_API.MT_Set_Axis_Position_P_Target_Abs(1, Convert.ToInt32(y * 10000));
+            int rc = MT_API.MT_Set_Axis_Position_P_Target_Abs(0, Convert.ToInt32(x * 10000));
+            rc += MT_API.MT_Set_Axis_Position_P_Target_Abs(1, Convert.ToInt32(y * 10000));
             return rc;
         }
         public int S_pos(out Double x_pos,out Double y_pos)
